@@ -168,31 +168,37 @@ public partial class CreateFirstBorder : MonoBehaviour
         {
             SearchRead = 3;
             CurrentWindow = 2;
+            EditString2[0] = "Търсене";
         }
         if (flag3)
         {
             SearchRead = 3;
             CurrentWindow = 3;
+            EditString2[0] = "Търсене";
         }
         if (flag4)
         {
             SearchRead = 3;
             CurrentWindow = 4;
+            EditString2[0] = "Търсене";
         }
         if (flag5)
         {
             SearchRead = 3;
             CurrentWindow = 5;
+            EditString2[0] = "Търсене";
         }
         if (flag6)
         {
             SearchRead = 3;
             CurrentWindow = 6;
+            EditString2[0] = "Търсене";
         }
         if (flag7)
         {
             SearchRead = 3;
             CurrentWindow = 7;
+            EditString2[0] = "Търсене";
         }
         if (flag8)
         {
@@ -425,6 +431,26 @@ public partial class CreateFirstBorder : MonoBehaviour
     }
 
     /// <summary>
+    /// Reads the file that WriteFile writes into EditString, one element a field, in place of what
+    /// EditString held. PlayRead is then cleared, so the file is read once until a kind button, a
+    /// save or leaving the window sets it again.
+    /// </summary>
+    public virtual void ReadFile()
+    {
+        if (PlayRead)
+        {
+            string str = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
+            fileName = str;
+            EditString.Clear();
+            // Each field is followed by '&', so what follows the last '&' is no field.
+            string[] fields = System.IO.File.ReadAllText(fileName).Split('&');
+            for (int i = 0; i < fields.Length - 1; i++)
+                EditString.Add(fields[i]);
+            PlayRead = false;
+        }
+    }
+
+    /// <summary>
     /// EditString is flat, with three fields per row: the request (up to 150 chars), then the
     /// submission date and the answer date (35 each). Rows are 52 px apart.
     /// </summary>
@@ -520,6 +546,40 @@ public partial class CreateFirstBorder : MonoBehaviour
             }
         System.IO.File.WriteAllText(fileName, FileBuffer);
         FileBuffer = string.Empty;
+    }
+
+    /// <summary>
+    /// Reads the current list's file into EditString2 from index 1, in place of the fields it held.
+    /// The query at index 0 stays.
+    /// </summary>
+    public virtual void SearchFile()
+    {
+        string str = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
+        fileName = str;
+        object query = EditString2[0];
+        EditString2.Clear();
+        EditString2.Add(query);
+        string[] fields = System.IO.File.ReadAllText(fileName).Split('&');
+        for (int i = 0; i < fields.Length - 1; i++)
+            EditString2.Add(fields[i]);
+    }
+
+    /// <summary>
+    /// Searches the saved list for the query at EditString2[0]. For each record (three fields, from
+    /// index 1) that holds it, SearchNumbersED2 gets the index of the record's first field that
+    /// holds it, so CreateSearchBox draws the record once.
+    /// </summary>
+    public virtual void SearchWord()
+    {
+        SearchFile();
+        var query = (string) EditString2[0];
+        for (int i = 1; i < EditString2.length; i += 3)
+            for (int j = i; j < i + 3; j++)
+                if (((string) EditString2[j]).Contains(query))
+                {
+                    SearchNumbersED2.Add(j);
+                    break;
+                }
     }
 
     /// <summary>

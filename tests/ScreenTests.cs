@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
@@ -37,7 +38,7 @@ public class ScreenTests : JournalTest
     public void CalendarStartsOnTodayAndTheArrowsGoMonthByMonthAcrossYears()
     {
         var today = DateTime.Today;
-        Assert.Equal("DefaultSkin", Day(today.Day).skin);
+        Assert.Equal("DefaultSkin", Days.Single(c => c.text == today.Day.ToString()).skin);
         var first = new DateTime(today.Year, today.Month, 1);
         AssertMonth(first);
         // Four years forward meet a leap February whatever today is.
@@ -53,13 +54,13 @@ public class ScreenTests : JournalTest
         }
     }
 
-    static DrawnControl Day(int day) =>
-        GUI.drawn.Single(c => c.kind == "box" && c.rect.width == 41 && c.rect.y >= 267 && c.text == day.ToString());
+    /// <summary>The calendar's cells that hold a day, in the order drawn.</summary>
+    static List<DrawnControl> Days => GUI.drawn.Where(c => c.kind == "box" && c.rect.width == 41 && c.rect.y >= 267 && c.text != string.Empty).ToList();
 
     static void AssertMonth(DateTime month)
     {
         Assert.Equal($"{Months[month.Month - 1]}\t{month.Year} год.", Box(357, 160).text);
-        var days = GUI.drawn.Where(c => c.kind == "box" && c.rect.width == 41 && c.rect.y >= 267 && c.text != string.Empty).ToList();
+        var days = Days;
         Assert.Equal(Enumerable.Range(1, DateTime.DaysInMonth(month.Year, month.Month)).Select(d => d.ToString()), days.Select(c => c.text));
         // Monday first: the column of day 1 is its weekday.
         Assert.Equal(((int) month.DayOfWeek + 6) % 7, (int) (days[0].rect.x - 306) / 41);

@@ -140,79 +140,79 @@ public partial class CreateFirstBorder : MonoBehaviour
         GUI.skin.box.fontSize = 26;
         GUI.Box(new Rect(2f, 104f, 297f, 50f), "Молитвени нужди");
         GUI.Box(new Rect(301f, 104f, 297f, 50f), "Календар");
-        var button = GUI.Button(new Rect(2f, 156f, 297f, 50f), "Божии");
-        var flag2 = GUI.Button(new Rect(2f, 208f, 297f, 50f), "Църковни");
-        var flag3 = GUI.Button(new Rect(2f, 260f, 297f, 50f), "Глобални");
-        var flag4 = GUI.Button(new Rect(2f, 312f, 297f, 50f), "Национални");
-        var flag5 = GUI.Button(new Rect(2f, 364f, 297f, 50f), "Регионални");
-        var flag6 = GUI.Button(new Rect(2f, 416f, 297f, 50f), "Семейни");
-        var flag7 = GUI.Button(new Rect(2f, 468f, 297f, 50f), "Лични");
+        var divineClicked = GUI.Button(new Rect(2f, 156f, 297f, 50f), "Божии");
+        var churchClicked = GUI.Button(new Rect(2f, 208f, 297f, 50f), "Църковни");
+        var globalClicked = GUI.Button(new Rect(2f, 260f, 297f, 50f), "Глобални");
+        var nationalClicked = GUI.Button(new Rect(2f, 312f, 297f, 50f), "Национални");
+        var regionalClicked = GUI.Button(new Rect(2f, 364f, 297f, 50f), "Регионални");
+        var familyClicked = GUI.Button(new Rect(2f, 416f, 297f, 50f), "Семейни");
+        var personalClicked = GUI.Button(new Rect(2f, 468f, 297f, 50f), "Лични");
         GUI.skin = CalendarSkin;
         GUI.skin.box.fontSize = 12;
         Calendar();
         GUI.skin = DefaultSkin;
         // 0 restores the skin's default font size for the bottom buttons.
         GUI.skin.box.fontSize = 0;
-        var flag8 = GUI.Button(new Rect(2f, 520f, 297f, 50f), "Относно програмата");
-        var flag9 = GUI.Button(new Rect(301f, 520f, 297f, 50f), "Няколко думи преди да започнем \n работа с \"Молитвен дневник\"");
-        var flag10 = GUI.Button(new Rect(2f, 574f, 297f, 50f), "Контакти");
-        var flag11 = GUI.Button(new Rect(301f, 574f, 297f, 50f), "Изход");
-        if (button)
+        var aboutClicked = GUI.Button(new Rect(2f, 520f, 297f, 50f), "Относно програмата");
+        var beforeWeStartClicked = GUI.Button(new Rect(301f, 520f, 297f, 50f), "Няколко думи преди да започнем \n работа с \"Молитвен дневник\"");
+        var contactsClicked = GUI.Button(new Rect(2f, 574f, 297f, 50f), "Контакти");
+        var exitClicked = GUI.Button(new Rect(301f, 574f, 297f, 50f), "Изход");
+        if (divineClicked)
         {
             CurrentWindow = 1;
             // Entering a category always starts in table mode, not search mode.
             SearchRead = 3;
             EditString2[0] = "Търсене";
         }
-        if (flag2)
+        if (churchClicked)
         {
             SearchRead = 3;
             CurrentWindow = 2;
             EditString2[0] = "Търсене";
         }
-        if (flag3)
+        if (globalClicked)
         {
             SearchRead = 3;
             CurrentWindow = 3;
             EditString2[0] = "Търсене";
         }
-        if (flag4)
+        if (nationalClicked)
         {
             SearchRead = 3;
             CurrentWindow = 4;
             EditString2[0] = "Търсене";
         }
-        if (flag5)
+        if (regionalClicked)
         {
             SearchRead = 3;
             CurrentWindow = 5;
             EditString2[0] = "Търсене";
         }
-        if (flag6)
+        if (familyClicked)
         {
             SearchRead = 3;
             CurrentWindow = 6;
             EditString2[0] = "Търсене";
         }
-        if (flag7)
+        if (personalClicked)
         {
             SearchRead = 3;
             CurrentWindow = 7;
             EditString2[0] = "Търсене";
         }
-        if (flag8)
+        if (aboutClicked)
         {
             CurrentWindow = 8;
         }
-        if (flag9)
+        if (beforeWeStartClicked)
         {
             CurrentWindow = 9;
         }
-        if (flag10)
+        if (contactsClicked)
         {
             CurrentWindow = 10;
         }
-        if (flag11)
+        if (exitClicked)
         {
             Application.Quit();
         }
@@ -229,31 +229,31 @@ public partial class CreateFirstBorder : MonoBehaviour
         GUI.skin.box.alignment = TextAnchor.MiddleCenter;
         // ChangeSkin draws the button of the selected kind with InputSkin, which marks it.
         ChangeSkin(1);
-        var button = GUI.Button(new Rect(3f, 156f, 118f, 50f), "Дългосрочни");
+        var longTermClicked = GUI.Button(new Rect(3f, 156f, 118f, 50f), "Дългосрочни");
         ChangeSkin(2);
-        var flag2 = GUI.Button(new Rect(122f, 156f, 118f, 50f), "Краткосрочни");
+        var shortTermClicked = GUI.Button(new Rect(122f, 156f, 118f, 50f), "Краткосрочни");
         ChangeSkin(3);
-        var flag3 = GUI.Button(new Rect(241f, 156f, 118f, 50f), "Неотложни");
+        var urgentClicked = GUI.Button(new Rect(241f, 156f, 118f, 50f), "Неотложни");
         GUI.skin = DefaultSkin;
         // Undoes the black text colour that Calendar leaves on the shared box style after drawing
         // today's cell.
         GUI.skin.box.normal.textColor = Color.white;
         GUI.Box(new Rect(360f, 156f, 118f, 50f), "Дата \n на представяне");
         GUI.Box(new Rect(479f, 156f, 118f, 50f), " Дата на\n отговорена\n молитва");
-        var flag4 = GUI.Button(new Rect(2f, 574f, 148f, 50f), "Към главното меню");
-        var flag5 = GUI.Button(new Rect(152f, 574f, 148f, 50f), "Съхрани промените");
-        bool button2 = false;
-        bool flag7 = false;
-        bool flag8 = false;
+        var menuClicked = GUI.Button(new Rect(2f, 574f, 148f, 50f), "Към главното меню");
+        var saveClicked = GUI.Button(new Rect(152f, 574f, 148f, 50f), "Съхрани промените");
+        bool closeSearchClicked = false;
+        bool newPrayerClicked = false;
+        bool searchClicked = false;
         switch (SearchRead)
         {
             case 2:
                 CreateSearchBox();
-                button2 = GUI.Button(new Rect(561f, 574f, 37f, 50f), "X");
+                closeSearchClicked = GUI.Button(new Rect(561f, 574f, 37f, 50f), "X");
                 break;
             default:
                 GUI.skin = DefaultSkin;
-                flag7 = GUI.Button(new Rect(451f, 574f, 148f, 50f), "Нова молитва");
+                newPrayerClicked = GUI.Button(new Rect(451f, 574f, 148f, 50f), "Нова молитва");
                 // Content height grows by 52 px per row (a 50 px field plus a 2 px gap) on top of
                 // 360 px. For example, RowOfTheNewLine 9 gives 9*52+360 = 828.
                 vSbarValue = GUI.BeginScrollView(new Rect(0f, 210f, 590f, SearchFieldSize), vSbarValue, new Rect(0f, 0f, 0f, (RowOfTheNewLine*52) + 360), alwaysShowHorizontal, alwaysShowVertical);
@@ -261,11 +261,11 @@ public partial class CreateFirstBorder : MonoBehaviour
                 // are current when CreateNewLine uses them in this call.
                 TablesCreate2();
                 GUI.EndScrollView();
-                flag8 = GUI.Button(new Rect(301f, 574f, 148f, 50f), "Търсене");
+                searchClicked = GUI.Button(new Rect(301f, 574f, 148f, 50f), "Търсене");
                 break;
         }
 
-        if (flag4)
+        if (menuClicked)
         {
             // Leaving a category drops its fields and puts the calendar back on today's month.
             EditString.Clear();
@@ -273,7 +273,7 @@ public partial class CreateFirstBorder : MonoBehaviour
             DefaultCalendar();
             PlayRead = true;
         }
-        if (flag5)
+        if (saveClicked)
         {
             // Search mode saves EditString2, whose file fields start at index 1. Table mode saves
             // EditString.
@@ -282,7 +282,7 @@ public partial class CreateFirstBorder : MonoBehaviour
         }
         // Switching kind resets the query to the placeholder and drops the previous kind's fields.
         // In search mode the new kind's file is searched at once.
-        if (button)
+        if (longTermClicked)
         {
             SelectedKind = 1;
             EditString2.Clear();
@@ -291,7 +291,7 @@ public partial class CreateFirstBorder : MonoBehaviour
             EditString.Clear();
             PlayRead = true;
         }
-        if (flag2)
+        if (shortTermClicked)
         {
             SelectedKind = 2;
             EditString2.Clear();
@@ -300,7 +300,7 @@ public partial class CreateFirstBorder : MonoBehaviour
             EditString.Clear();
             PlayRead = true;
         }
-        if (flag3)
+        if (urgentClicked)
         {
             SelectedKind = 3;
             EditString2.Clear();
@@ -309,10 +309,10 @@ public partial class CreateFirstBorder : MonoBehaviour
             EditString.Clear();
             PlayRead = true;
         }
-        if (flag7) CreateNewLine();
-        if (flag8) SearchRead = 2;
+        if (newPrayerClicked) CreateNewLine();
+        if (searchClicked) SearchRead = 2;
         // Closing search returns to the table and resets the query to the placeholder.
-        if (button2)
+        if (closeSearchClicked)
         {
             SearchRead = 3;
             EditString2[0] = "Търсене";
@@ -322,7 +322,7 @@ public partial class CreateFirstBorder : MonoBehaviour
 
     public virtual void DoMyWindow8()
     {
-        var str =
+        var text =
             "\n\n\t\t\t\t\t\t\t\t\t\t\t\t\t Молитвен дневник \n\n" +"\t\t\t\t\t\t\t\t\t\t\t\t\t www.prayer-journal.example \n\n" 
             + " „Молитвен дневник“ е безплатно приложение, създадено с надеждата да бъде:\n\n"
             + " 1. В полза и услуга на всеки, който желае да го провежда редовно в действие.\n"
@@ -339,14 +339,14 @@ public partial class CreateFirstBorder : MonoBehaviour
             + " \t\t\t\t\t\tCopyright © Example Press 2003 ";
         GUI.skin.box.fontSize = 16;
         GUI.skin.box.alignment = TextAnchor.UpperLeft;
-        GUI.Box(new Rect(0f, 0f, 600f, 626f), str);
-        var flag = GUI.Button(new Rect(2f, 574f, 297f, 50f), "Към главното меню");
-        var flag2 = GUI.Button(new Rect(301f, 574f, 297f, 50f), "Изход");
-        if (flag)
+        GUI.Box(new Rect(0f, 0f, 600f, 626f), text);
+        var menuClicked = GUI.Button(new Rect(2f, 574f, 297f, 50f), "Към главното меню");
+        var exitClicked = GUI.Button(new Rect(301f, 574f, 297f, 50f), "Изход");
+        if (menuClicked)
         {
             CurrentWindow = 0;
         }
-        if (flag2)
+        if (exitClicked)
         {
             Application.Quit();
         }
@@ -354,7 +354,7 @@ public partial class CreateFirstBorder : MonoBehaviour
 
     public virtual void DoMyWindow9()
     {
-        var str =
+        var text =
             "\n\n\n\t\t\tНяколко думи, преди да започнем работа с \"Молитвен дневник\"\n\n\n" +
             "\t\t Добре дошли в света на молитвата и на реалната връзка с Бога! \n\n"
             + "\t Основно изискване и това, което никога не трябва да забравяме преди да \n започнем работа с програмата е, че:\n"
@@ -371,14 +371,14 @@ public partial class CreateFirstBorder : MonoBehaviour
             + "\t\t Пожелавам Ви приятна работа с програмата и Бог да ви благослови! ";
         GUI.skin.box.fontSize = 16;
         GUI.skin.box.alignment = TextAnchor.UpperLeft;
-        GUI.Box(new Rect(0f, 0f, 600f, 626f), str);
-        var flag = GUI.Button(new Rect(2f, 574f, 297f, 50f), "Към главното меню");
-        var flag2 = GUI.Button(new Rect(301f, 574f, 297f, 50f), "Изход");
-        if (flag)
+        GUI.Box(new Rect(0f, 0f, 600f, 626f), text);
+        var menuClicked = GUI.Button(new Rect(2f, 574f, 297f, 50f), "Към главното меню");
+        var exitClicked = GUI.Button(new Rect(301f, 574f, 297f, 50f), "Изход");
+        if (menuClicked)
         {
             CurrentWindow = 0;
         }
-        if (flag2)
+        if (exitClicked)
         {
             Application.Quit();
         }
@@ -386,7 +386,7 @@ public partial class CreateFirstBorder : MonoBehaviour
 
     public virtual void DoMyWindow10()
     {
-        var str =
+        var text =
             " \n\n\n\n\n\t\tКонтакти:\n\n" +
 
             " \t\t\t\t\t\t\t Телефон:\t\t\t 0000 00 00 00\n\n" +
@@ -395,14 +395,14 @@ public partial class CreateFirstBorder : MonoBehaviour
             " \t\t\t\t\t\t\t Уеб сайт:\t\t\t www.prayer-journal.example";
         GUI.skin.box.fontSize = 16;
         GUI.skin.box.alignment = TextAnchor.UpperLeft;
-        GUI.Box(new Rect(0f, 0f, 600f, 626f), str);
-        var flag = GUI.Button(new Rect(2f, 574f, 297f, 50f), "Към главното меню");
-        var flag2 = GUI.Button(new Rect(301f, 574f, 297f, 50f), "Изход");
-        if (flag)
+        GUI.Box(new Rect(0f, 0f, 600f, 626f), text);
+        var menuClicked = GUI.Button(new Rect(2f, 574f, 297f, 50f), "Към главното меню");
+        var exitClicked = GUI.Button(new Rect(301f, 574f, 297f, 50f), "Изход");
+        if (menuClicked)
         {
             CurrentWindow = 0;
         }
-        if (flag2)
+        if (exitClicked)
         {
             Application.Quit();
         }
@@ -777,16 +777,16 @@ public partial class CreateFirstBorder : MonoBehaviour
     /// </summary>
     public virtual void Calendar()
     {
-        string[] a = new string[7] {"П", "В", "С", "Ч", "П", "С", "Н"};
-        string[] a2 = new string[12]
+        string[] weekdays = new string[7] {"П", "В", "С", "Ч", "П", "С", "Н"};
+        string[] months = new string[12]
                           {
                               "Януари", "Февруари", "Март", "Април", "Май", "Юни", "Юли", "Август", "Септември", "Октомври",
                               "Ноември", "Декември"
                           };
         var dayOfWeek = DateTime.Now.DayOfWeek;
-        var num = 0;
+        var weekday = 0;
 
-        var num2 = 1;
+        var day = 1;
 
         ChangeSkin(0);
         // ActiveWeek is set at start and by DefaultCalendar. When set, the grid is rebuilt around
@@ -798,11 +798,11 @@ public partial class CreateFirstBorder : MonoBehaviour
         }
         GUI.skin = CalendarSkin;
         GUI.Box(new Rect(301f, 156f, 297f, 362f), string.Empty);
-        var button = GUI.Button(new Rect(305f, 160f, 50f, 50f), Prev);
-        GUI.Box(new Rect(357f, 160f, 185f, 50f), a2[CurrentMonth - 1] + "\t" + CurrentYear + " год.");
-        var flag2 = GUI.Button(new Rect(544f, 160f, 50f, 50f), Next);
+        var prevClicked = GUI.Button(new Rect(305f, 160f, 50f, 50f), Prev);
+        GUI.Box(new Rect(357f, 160f, 185f, 50f), months[CurrentMonth - 1] + "\t" + CurrentYear + " год.");
+        var nextClicked = GUI.Button(new Rect(544f, 160f, 50f, 50f), Next);
         for (int i = 0; i < 7; i++)
-            GUI.Box(new Rect((41*i) + 297 + 4 + 5, 215f, 41f, 41f), a[i]);
+            GUI.Box(new Rect((41*i) + 297 + 4 + 5, 215f, 41f, 41f), weekdays[i]);
         if (ActiveWeek)
         {
             DetectDaysOfMonth(CurrentMonth);
@@ -816,32 +816,32 @@ public partial class CreateFirstBorder : MonoBehaviour
                 // Sunday as 0.
                 for (int j = 1; j < 7; j++)
                     if (((int) dayOfWeek) == j)
-                        num = j;
-                FirstDayOffset = (7 + num) - FirstDayOffset;
+                        weekday = j;
+                FirstDayOffset = (7 + weekday) - FirstDayOffset;
                 if (FirstDayOffset > 7)
                     FirstDayOffset -= 7;
             }
             // Cleared so later frames keep the offset that month navigation computes.
             ActiveWeek = false;
         }
-        for (int k = 0; k < 6; k++)
+        for (int row = 0; row < 6; row++)
         {
-            for (int m = 0; m < 7; m++)
-                if ((m < FirstDayOffset) && (k == 0))
+            for (int column = 0; column < 7; column++)
+                if ((column < FirstDayOffset) && (row == 0))
                 {
                     GUI.skin = CalendarSkin;
-                    GUI.Box(new Rect((41*m) + 297 + 4 + 5, (41*k) + 156 + 47 + 4 + 60, 41f, 41f), string.Empty);
+                    GUI.Box(new Rect((41*column) + 297 + 4 + 5, (41*row) + 156 + 47 + 4 + 60, 41f, 41f), string.Empty);
                 }
-                else if (num2 > MaxDays)
+                else if (day > MaxDays)
                 {
                     GUI.skin = CalendarSkin;
-                    GUI.Box(new Rect((41*m) + 297 + 4 + 5, (41*k) + 156 + 47 + 4 + 60, 41f, 41f), string.Empty);
+                    GUI.Box(new Rect((41*column) + 297 + 4 + 5, (41*row) + 156 + 47 + 4 + 60, 41f, 41f), string.Empty);
                 }
                 else
                 {
                     // Today's cell is drawn with DefaultSkin in 18 pt black text. Both settings
                     // stay on the shared style until they are reset.
-                    if (DateTime.Now.Day == num2 && CurrentMonth == DateTime.Now.Month && CurrentYear == DateTime.Now.Year)
+                    if (DateTime.Now.Day == day && CurrentMonth == DateTime.Now.Month && CurrentYear == DateTime.Now.Year)
                     {
                         ChangeSkin(0);
                         GUI.skin.box.fontSize = 18;
@@ -851,13 +851,13 @@ public partial class CreateFirstBorder : MonoBehaviour
                     {
                         ChangeSkin(SelectedKind);
                     }
-                    GUI.Box(new Rect((41*m) + 297 + 4 + 5, (41*k) + 156 + 47 + 4 + 60, 41f, 41f), string.Empty + num2);
-                    num2++;
+                    GUI.Box(new Rect((41*column) + 297 + 4 + 5, (41*row) + 156 + 47 + 4 + 60, 41f, 41f), string.Empty + day);
+                    day++;
                 }
         }
         // Previous month: DetectDaysOfMonth runs first, because the shift uses the length of the
         // month being entered.
-        if (button)
+        if (prevClicked)
         {
             CurrentMonth--;
             if (CurrentMonth == 0)
@@ -870,7 +870,7 @@ public partial class CreateFirstBorder : MonoBehaviour
         }
         // Next month: FirstNextMonth runs before DetectDaysOfMonth, because the shift uses the
         // length of the month being left.
-        if (flag2)
+        if (nextClicked)
         {
             CurrentMonth++;
             if (CurrentMonth == 13)

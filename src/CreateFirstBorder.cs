@@ -473,43 +473,34 @@ public partial class CreateFirstBorder : MonoBehaviour
                 {
                     case 0:
                         GUI.skin = InputSkin;
-                        UnityScript.Lang.Array editString3 = EditString;
-                        var index2 = index;
-                        var position = new Rect(3f, (52*i) + 2, 358f, 50f);
                         // A field may hold a non-string value, so Coerce turns it into a string
                         // before TextArea uses it.
-                        var obj5 = EditString[index];
-                        if (!(obj5 is string))
+                        var request = EditString[index];
+                        if (!(request is string))
                         {
-                            obj5 = RuntimeServices.Coerce(obj5, typeof (string));
+                            request = RuntimeServices.Coerce(request, typeof (string));
                         }
                         // Writing the TextArea result back keeps edits in EditString for the next
                         // frame and for saving.
-                        editString3[index2] = GUI.TextArea(position, (string) obj5, 150);
+                        EditString[index] = GUI.TextArea(new Rect(3f, (52*i) + 2, 358f, 50f), (string) request, 150);
                         GUI.skin = DefaultSkin;
                         break;
                     case 1:
-                        UnityScript.Lang.Array array5 = EditString;
-                        var num5 = index;
-                        var rect3 = new Rect(361f, (52*i) + 2, 118f, 50f);
-                        var obj7 = EditString[index];
-                        if (!(obj7 is string))
+                        var submitted = EditString[index];
+                        if (!(submitted is string))
                         {
-                            obj7 = RuntimeServices.Coerce(obj7, typeof (string));
+                            submitted = RuntimeServices.Coerce(submitted, typeof (string));
                         }
-                        array5[num5] = GUI.TextArea(rect3, (string) obj7, 35);
+                        EditString[index] = GUI.TextArea(new Rect(361f, (52*i) + 2, 118f, 50f), (string) submitted, 35);
                         break;
                     case 2:
                         GUI.skin = DefaultSkin;
-                        UnityScript.Lang.Array array6 = EditString;
-                        var num6 = index;
-                        var rootPosition = new Rect(479f, (52*i) + 2, 94f, 50f);
-                        var obj8 = EditString[index];
-                        if (!(obj8 is string))
+                        var answered = EditString[index];
+                        if (!(answered is string))
                         {
-                            obj8 = RuntimeServices.Coerce(obj8, typeof (string));
+                            answered = RuntimeServices.Coerce(answered, typeof (string));
                         }
-                        array6[num6] = GUI.TextArea(rootPosition, (string) obj8, 35);
+                        EditString[index] = GUI.TextArea(new Rect(479f, (52*i) + 2, 94f, 50f), (string) answered, 35);
                         break;
                 }
                 index++;
@@ -588,41 +579,32 @@ public partial class CreateFirstBorder : MonoBehaviour
     /// </summary>
     public virtual void CreateSearchBox()
     {
-        var flag = true;
         GUI.skin = InputSkin;
         GUI.skin.textArea.fontSize = 20;
         GUI.skin.textArea.alignment = TextAnchor.MiddleCenter;
-        UnityScript.Lang.Array editString = EditString2;
-        var num = 0;
-        var position = new Rect(301f, 574f, 258f, 50f);
-        var obj2 = EditString2[0];
-        if (!(obj2 is string))
+        var query = EditString2[0];
+        if (!(query is string))
         {
-            obj2 = RuntimeServices.Coerce(obj2, typeof (string));
+            query = RuntimeServices.Coerce(query, typeof (string));
         }
         // The query is capped at 50 characters.
-        editString[num] = GUI.TextArea(position, (string) obj2, 50);
+        EditString2[0] = GUI.TextArea(new Rect(301f, 574f, 258f, 50f), (string) query, 50);
         GUI.skin.textArea.fontSize = 0;
         GUI.skin.textArea.alignment = TextAnchor.UpperLeft;
         // The search runs only when the query text changes, not on every frame.
         if (!RuntimeServices.EqualityOperator(EditString2[0], LastES2Value))
         {
             SearchBox = true;
-            var obj3 = EditString2[0];
-            if (!(obj3 is string))
-            {
-                obj3 = RuntimeServices.Coerce(obj3, typeof (string));
-            }
-            LastES2Value = (string) obj3;
+            LastES2Value = (string) EditString2[0];
             // Indices from the previous query are dropped before SearchWord fills the list again.
             SearchNumbersED2.Clear();
             SearchWord();
         }
-        var position2 = 0;
+        var left = 0;
         vSbarValue = GUI.BeginScrollView(new Rect(0f, 210f, 590f, SearchFieldSize), vSbarValue,
                                          new Rect(0f, 0f, 0f, (RowOfTheNewLine*52) + 360), alwaysShowHorizontal,
                                          alwaysShowVertical);
-        if (SearchBox == flag)
+        if (SearchBox)
         {
             // Rows are counted anew on every pass, so the scroll height follows the current
             // matches.
@@ -634,100 +616,69 @@ public partial class CreateFirstBorder : MonoBehaviour
                         // Reduces j to its position 1 to 3 within a record, with records starting
                         // at index 1. For example, j = 8 goes 8, 5, 2, which is the middle field,
                         // so the row shows fields 7, 8 and 9.
-                        int num4 = j;
-                        if (num4 > 3)
-                            for (; num4 > 3; num4 -= 3)
-                            {
-                            }
-                        else
-                            num4 = j;
+                        int positionInRecord = j;
+                        while (positionInRecord > 3)
+                            positionInRecord -= 3;
                         // A match on the request field draws it and the two dates after it, then
                         // skips them. The widths 358 + 118 + 94 match the table columns.
-                        if (num4 == 1)
+                        if (positionInRecord == 1)
                         {
-                            UnityScript.Lang.Array editString2 = EditString2;
-                            int num5 = j;
-                            Rect rect = new Rect(3f, 52*RowOfTheNewLine, 358f, 50f);
-                            object obj4 = EditString2[j];
-                            if (!(obj4 is string))
-                                obj4 = RuntimeServices.Coerce(obj4, typeof (string));
-                            editString2[num5] = GUI.TextArea(rect, (string) obj4, 150);
-                            position2 = 358;
-                            UnityScript.Lang.Array array2 = EditString2;
-                            int num7 = j + 1;
-                            Rect rect2 = new Rect(3f + position2, 52*RowOfTheNewLine, 118f, 50f);
-                            object obj5 = EditString2[j + 1];
-                            if (!(obj5 is string))
-                                obj5 = RuntimeServices.Coerce(obj5, typeof (string));
-                            array2[num7] = GUI.TextArea(rect2, (string) obj5, 150);
-                            position2 += 118;
-                            UnityScript.Lang.Array array3 = EditString2;
-                            int num9 = j + 2;
-                            Rect rect3 = new Rect(3f + position2, 52*RowOfTheNewLine, 94f, 50f);
-                            object obj6 = EditString2[j + 2];
-                            if (!(obj6 is string))
-                                obj6 = RuntimeServices.Coerce(obj6, typeof (string));
-                            array3[num9] = GUI.TextArea(rect3, (string) obj6, 150);
-                            position2 += 94;
+                            object request = EditString2[j];
+                            if (!(request is string))
+                                request = RuntimeServices.Coerce(request, typeof (string));
+                            EditString2[j] = GUI.TextArea(new Rect(3f, 52*RowOfTheNewLine, 358f, 50f), (string) request, 150);
+                            left = 358;
+                            object submitted = EditString2[j + 1];
+                            if (!(submitted is string))
+                                submitted = RuntimeServices.Coerce(submitted, typeof (string));
+                            EditString2[j + 1] = GUI.TextArea(new Rect(3f + left, 52*RowOfTheNewLine, 118f, 50f), (string) submitted, 150);
+                            left += 118;
+                            object answered = EditString2[j + 2];
+                            if (!(answered is string))
+                                answered = RuntimeServices.Coerce(answered, typeof (string));
+                            EditString2[j + 2] = GUI.TextArea(new Rect(3f + left, 52*RowOfTheNewLine, 94f, 50f), (string) answered, 150);
+                            left += 94;
                             j += 2;
                         }
-                        else if (num4 == 2)
+                        else if (positionInRecord == 2)
                         {
                             // A match on the submission date means the record starts one index
                             // back.
-                            UnityScript.Lang.Array array4 = EditString2;
-                            int num11 = j - 1;
-                            Rect rect4 = new Rect(3f, 52*RowOfTheNewLine, 358f, 50f);
-                            object obj7 = EditString2[j - 1];
-                            if (!(obj7 is string))
-                                obj7 = RuntimeServices.Coerce(obj7, typeof (string));
-                            array4[num11] = GUI.TextArea(rect4, (string) obj7, 150);
-                            position2 = 358;
-                            UnityScript.Lang.Array array5 = EditString2;
-                            int num13 = j;
-                            Rect rect5 = new Rect(3f + position2, 52*RowOfTheNewLine, 118f, 50f);
-                            object obj8 = EditString2[j];
-                            if (!(obj8 is string))
-                                obj8 = RuntimeServices.Coerce(obj8, typeof (string));
-                            array5[num13] = GUI.TextArea(rect5, (string) obj8, 150);
-                            position2 += 118;
-                            UnityScript.Lang.Array array6 = EditString2;
-                            int num15 = j + 1;
-                            Rect rect6 = new Rect(3f + position2, 52*RowOfTheNewLine, 94f, 50f);
-                            object obj9 = EditString2[j + 1];
-                            if (!(obj9 is string))
-                                obj9 = RuntimeServices.Coerce(obj9, typeof (string));
-                            array6[num15] = GUI.TextArea(rect6, (string) obj9, 150);
-                            position2 += 94;
+                            object request = EditString2[j - 1];
+                            if (!(request is string))
+                                request = RuntimeServices.Coerce(request, typeof (string));
+                            EditString2[j - 1] = GUI.TextArea(new Rect(3f, 52*RowOfTheNewLine, 358f, 50f), (string) request, 150);
+                            left = 358;
+                            object submitted = EditString2[j];
+                            if (!(submitted is string))
+                                submitted = RuntimeServices.Coerce(submitted, typeof (string));
+                            EditString2[j] = GUI.TextArea(new Rect(3f + left, 52*RowOfTheNewLine, 118f, 50f), (string) submitted, 150);
+                            left += 118;
+                            object answered = EditString2[j + 1];
+                            if (!(answered is string))
+                                answered = RuntimeServices.Coerce(answered, typeof (string));
+                            EditString2[j + 1] = GUI.TextArea(new Rect(3f + left, 52*RowOfTheNewLine, 94f, 50f), (string) answered, 150);
+                            left += 94;
                             j++;
                         }
-                        else if (num4 == 3)
+                        else if (positionInRecord == 3)
                         {
                             // A match on the answer date means the record starts two indices back.
-                            UnityScript.Lang.Array array7 = EditString2;
-                            int num17 = j - 2;
-                            Rect rect7 = new Rect(3f, 52*RowOfTheNewLine, 358f, 50f);
-                            object obj10 = EditString2[j - 2];
-                            if (!(obj10 is string))
-                                obj10 = RuntimeServices.Coerce(obj10, typeof (string));
-                            array7[num17] = GUI.TextArea(rect7, (string) obj10, 150);
-                            position2 = 358;
-                            UnityScript.Lang.Array array8 = EditString2;
-                            int num19 = j - 1;
-                            Rect rect8 = new Rect(3f + position2, 52*RowOfTheNewLine, 118f, 50f);
-                            object obj11 = EditString2[j - 1];
-                            if (!(obj11 is string))
-                                obj11 = RuntimeServices.Coerce(obj11, typeof (string));
-                            array8[num19] = GUI.TextArea(rect8, (string) obj11, 150);
-                            position2 += 118;
-                            UnityScript.Lang.Array array9 = EditString2;
-                            int num21 = j;
-                            Rect rect9 = new Rect(3f + position2, 52*RowOfTheNewLine, 94f, 50f);
-                            object obj12 = EditString2[j];
-                            if (!(obj12 is string))
-                                obj12 = RuntimeServices.Coerce(obj12, typeof (string));
-                            array9[num21] = GUI.TextArea(rect9, (string) obj12, 150);
-                            position2 += 94;
+                            object request = EditString2[j - 2];
+                            if (!(request is string))
+                                request = RuntimeServices.Coerce(request, typeof (string));
+                            EditString2[j - 2] = GUI.TextArea(new Rect(3f, 52*RowOfTheNewLine, 358f, 50f), (string) request, 150);
+                            left = 358;
+                            object submitted = EditString2[j - 1];
+                            if (!(submitted is string))
+                                submitted = RuntimeServices.Coerce(submitted, typeof (string));
+                            EditString2[j - 1] = GUI.TextArea(new Rect(3f + left, 52*RowOfTheNewLine, 118f, 50f), (string) submitted, 150);
+                            left += 118;
+                            object answered = EditString2[j];
+                            if (!(answered is string))
+                                answered = RuntimeServices.Coerce(answered, typeof (string));
+                            EditString2[j] = GUI.TextArea(new Rect(3f + left, 52*RowOfTheNewLine, 94f, 50f), (string) answered, 150);
+                            left += 94;
                         }
                         RowOfTheNewLine++;
                     }
@@ -746,15 +697,12 @@ public partial class CreateFirstBorder : MonoBehaviour
             EditString.Add(string.Empty);
         for (int j = 0; j < 3; j++)
         {
-            UnityScript.Lang.Array editString = EditString;
-            int num2 = LastArrayElement;
+            object field = EditString[LastArrayElement];
+            if (!(field is string))
+                field = RuntimeServices.Coerce(field, typeof (string));
             // Drawn outside the scroll view, so 208 px is added to place the row below the column
             // headers. The fields sit 119 px apart.
-            Rect rect = new Rect(3f + 119*j, 52*RowOfTheNewLine + 208, 118f, 50f);
-            object obj2 = EditString[LastArrayElement];
-            if (!(obj2 is string))
-                obj2 = RuntimeServices.Coerce(obj2, typeof (string));
-            editString[num2] = GUI.TextArea(rect, (string) obj2, 150);
+            EditString[LastArrayElement] = GUI.TextArea(new Rect(3f + 119*j, 52*RowOfTheNewLine + 208, 118f, 50f), (string) field, 150);
             LastArrayElement++;
         }
     }

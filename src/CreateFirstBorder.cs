@@ -843,15 +843,15 @@ public partial class CreateFirstBorder : MonoBehaviour
               RuntimeServices.EqualityOperator(month, 5)) || RuntimeServices.EqualityOperator(month, 7)) ||
             (((RuntimeServices.EqualityOperator(month, 8) || RuntimeServices.EqualityOperator(month, 10)) ||
               RuntimeServices.EqualityOperator(month, 12))))
-            MaxDays = 0x1f;
+            MaxDays = 31;
         else if (((RuntimeServices.EqualityOperator(month, 4) || RuntimeServices.EqualityOperator(month, 6)) ||
                   RuntimeServices.EqualityOperator(month, 9)) || RuntimeServices.EqualityOperator(month, 11))
             MaxDays = 30;
         else if (RuntimeServices.EqualityOperator(month, 2))
             if ((Full*4) == CurrentYear)
-                MaxDays = 0x1d;
+                MaxDays = 29;
             else
-                MaxDays = 0x1c;
+                MaxDays = 28;
     }
 
     /// <summary>
@@ -861,11 +861,10 @@ public partial class CreateFirstBorder : MonoBehaviour
     /// </summary>
     public virtual void FirstPrevMonth()
     {
-        var ost = FirstDayOffset + 0x2a;
-        for (ost -= MaxDays; ost > 7; ost -= 7)
-        {
-        }
-        FirstDayOffset = ost;
+        var offset = FirstDayOffset + 42 - MaxDays;
+        while (offset > 7)
+            offset -= 7;
+        FirstDayOffset = offset;
     }
 
     /// <summary>
@@ -874,12 +873,12 @@ public partial class CreateFirstBorder : MonoBehaviour
     /// </summary>
     public virtual void FirstNextMonth()
     {
-        var ost = MaxDays + FirstDayOffset;
-        int num = 0x2a - ost;
-        while (num > 7)
-            num -= 7;
-        num = 7 - num;
-        FirstDayOffset = num;
+        var usedCells = MaxDays + FirstDayOffset;
+        int offset = 42 - usedCells;
+        while (offset > 7)
+            offset -= 7;
+        offset = 7 - offset;
+        FirstDayOffset = offset;
     }
 
     /// <summary>

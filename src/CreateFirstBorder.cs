@@ -415,16 +415,15 @@ public partial class CreateFirstBorder : MonoBehaviour
     /// </summary>
     public virtual void WriteFile()
     {
-        string str = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
-        fileName = str;
+        fileName = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
         // Fields are added to the buffer only when the file already exists. A field that tests
         // false is written as a bare '&', so the fields after it keep their slots.
         if (System.IO.File.Exists(fileName))
-            foreach (object obj2 in EditString)
-                if (!RuntimeServices.ToBool(obj2))
+            foreach (object field in EditString)
+                if (!RuntimeServices.ToBool(field))
                     FileBuffer += "&";
                 else
-                    FileBuffer = FileBuffer + obj2 + "&";
+                    FileBuffer = FileBuffer + field + "&";
         System.IO.File.WriteAllText(fileName, FileBuffer);
         // Cleared so the next save does not append to this content.
         FileBuffer = string.Empty;
@@ -439,8 +438,7 @@ public partial class CreateFirstBorder : MonoBehaviour
     {
         if (PlayRead)
         {
-            string str = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
-            fileName = str;
+            fileName = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
             EditString.Clear();
             // Each field is followed by '&', so what follows the last '&' is no field.
             string[] fields = System.IO.File.ReadAllText(fileName).Split('&');
@@ -522,18 +520,15 @@ public partial class CreateFirstBorder : MonoBehaviour
     /// </summary>
     public virtual void WriteFileFromSearch()
     {
-        string str = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
-        fileName = str;
+        fileName = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
         if (System.IO.File.Exists(fileName))
             for (int index = 1; index < EditString2.length; index++)
             {
-                object obj2 = EditString2[index];
-                {
-                    if (!RuntimeServices.ToBool(obj2))
-                        FileBuffer += "&";
-                    else
-                        FileBuffer = FileBuffer + obj2 + "&";
-                }
+                object field = EditString2[index];
+                if (!RuntimeServices.ToBool(field))
+                    FileBuffer += "&";
+                else
+                    FileBuffer = FileBuffer + field + "&";
             }
         System.IO.File.WriteAllText(fileName, FileBuffer);
         FileBuffer = string.Empty;
@@ -545,8 +540,7 @@ public partial class CreateFirstBorder : MonoBehaviour
     /// </summary>
     public virtual void SearchFile()
     {
-        string str = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
-        fileName = str;
+        fileName = "DB/MyFile" + CurrentWindow + SelectedKind + ".txt";
         object query = EditString2[0];
         EditString2.Clear();
         EditString2.Add(query);
